@@ -1,0 +1,8 @@
+public enum GameStatus {
+	MainUI,
+	Playing,
+	Pause,
+	stop,
+	End,
+	Restart
+}
