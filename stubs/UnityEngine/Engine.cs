@@ -75,6 +75,7 @@ namespace UnityEngine
 		/// <summary>Runs `action` at the start of the next frame, as a reply from afar arrives.</summary>
 		public static void Post(Action action) { posted.Add(action); }
 
+		public static void LoadLevel(int index) { LoadLevel(LevelName(index)); }
 		public static void LoadLevel(string name)
 		{
 			int index = buildLevels.FindIndex(l => l.name == name);

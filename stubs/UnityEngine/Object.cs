@@ -108,6 +108,7 @@ namespace UnityEngine
 					return c;
 			return null;
 		}
+		public T[] GetComponents<T>() where T : class { return components.FindAll(c => c is T && !c.destroyed).ConvertAll(c => c as T).ToArray(); }
 		public T[] GetComponentsInChildren<T>() where T : class { return trans.GetComponentsInChildren<T>(); }
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type)
