@@ -118,7 +118,7 @@ public class GameMainScript : MonoBehaviour {
 	}
 
 	//Cocos2d-x SFX
-	public void playSound(AudioClip clip,bool b)
+	public void playSound(AudioClip clip,bool b=false)
 	{
 			if(SoundSwitch){
 			audioManager.Play(clip, transform.position,b);
