@@ -1,0 +1,8 @@
+// Stand-in for NGUI's UISlider: a bar whose value runs from 0 to 1.
+using UnityEngine;
+
+public class UISlider : MonoBehaviour
+{
+	[SerializeField] float mValue;
+	public float value { get { return mValue; } set { mValue = Mathf.Clamp01(value); } }
+}
