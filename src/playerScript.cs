@@ -971,7 +971,7 @@ public class playerScript : MonoBehaviour {
 			animator.speed = 1f;
 			//恢复最高生命
 			GameMainScript.main.SavePref ("currentLife", 100+ GameMainScript.main.LoadPref("lifeLV")*5);
-			currentLife = GameMainScript.main.LoadPref ("currentLife");
+			this.currentLife = GameMainScript.main.LoadPref ("currentLife");
 			iTween.ColorTo(this.gameObject, iTween.Hash("a",1, "time", 1,"delay",1, "easetype", 
 			                                      iTween.EaseType.easeInOutQuad,   
 			                                      "includechildren", false ));
