@@ -30,8 +30,6 @@ namespace UnityEngine
 		/// <summary>Every live GameObject, in creation order.</summary>
 		public static IEnumerable<GameObject> Objects { get { return all.FindAll(g => !g.destroyed); } }
 		public static bool Quitted { get; private set; }
-		/// <summary>Whether the application is paused (OnApplicationPause(true) was sent last).</summary>
-		public static bool Paused { get; private set; }
 
 		public static void AddLevel(string name, Action build, bool inBuild = true)
 		{
@@ -69,7 +67,6 @@ namespace UnityEngine
 			fixedAccumulator = 0;
 			frameCount = 0;
 			Quitted = false;
-			Paused = false;
 		}
 
 		/// <summary>Runs `action` at the start of the next frame, as a reply from afar arrives.</summary>
@@ -192,7 +189,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Sends a message to every live behaviour, started or not (OnApplicationPause and the like).</summary>
-		public static void Broadcast(string message, object arg)
+		static void Broadcast(string message, object arg)
 		{
 			foreach (GameObject go in all.ToArray())
 				Broadcast(go, message, arg);
@@ -367,7 +364,6 @@ namespace UnityEngine
 		public static void Orient(DeviceOrientation orientation) { Input.deviceOrientation = orientation; }
 		public static void PauseApp(bool pause)
 		{
-			Paused = pause;
 			Broadcast("OnApplicationPause", pause);
 		}
 		public static void PressGui(string caption)

@@ -44,7 +44,7 @@ namespace UnityEngine
 		public static ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
 	}
 
-	public enum KeyCode { None, Backspace = 8, Return = 13, Escape = 27, Space = 32, Menu = 319 }
+	public enum KeyCode { None, Escape = 27 }
 
 	public static class Input
 	{
@@ -68,7 +68,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum RuntimePlatform { OSXEditor, WindowsEditor, IPhonePlayer, Android }
+	public enum RuntimePlatform { Android = 11 }
 	public enum SystemLanguage { ChineseSimplified, ChineseTraditional, English, Unknown }
 
 	public class AsyncOperation : YieldInstruction { }
@@ -155,7 +155,6 @@ namespace UnityEngine
 	{
 		public static void Log(object message) { Console.WriteLine(message == null ? "Null" : message.ToString()); }
 		public static void LogWarning(object message) { Log(message); }
-		public static void LogError(object message) { Log(message); }
 		public static void LogException(Exception exception) { Console.WriteLine("Exception: " + exception); }
 	}
 
@@ -318,9 +317,7 @@ namespace UnityEngine
 
 	public class Sprite : Object
 	{
-		public Texture2D texture { get; private set; }
-		public Rect rect { get; private set; }
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect }; }
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite(); }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]

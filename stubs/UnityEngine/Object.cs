@@ -15,7 +15,6 @@ namespace UnityEngine
 		[NonSerialized] readonly int id = ++lastId;
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
-		public int GetInstanceID() { return id; }
 
 		public static bool operator ==(Object a, Object b)
 		{
@@ -230,17 +229,9 @@ namespace UnityEngine
 				if (co.owner == this && co.methodName == methodName)
 					co.stopped = true;
 		}
-		public void StopAllCoroutines()
-		{
-			foreach (Coroutine co in Engine.coroutines)
-				if (co.owner == this)
-					co.stopped = true;
-		}
 		public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, at = Time.time + time }); }
 		public static void print(object message) { Debug.Log(message); }
 	}
-
-	public enum Space { World, Self }
 
 	public class Transform : Component, IEnumerable
 	{
@@ -253,7 +244,6 @@ namespace UnityEngine
 		public Vector3 localPosition { get { return lp; } set { lp = value; } }
 		public Quaternion localRotation { get { return lr; } set { lr = value; } }
 		public Vector3 localScale { get { return ls; } set { ls = value; } }
-		public Vector3 localEulerAngles { get { return lr.eulerAngles; } set { lr = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return parentTransform == null ? ls : Vector3.Scale(parentTransform.lossyScale, ls); } }
 		public Vector3 position
 		{
@@ -291,12 +281,9 @@ namespace UnityEngine
 			}
 		}
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		public void Translate(Vector3 translation) { position += rotation * translation; }
-		public void Translate(Vector3 translation, Space relativeTo) { position += relativeTo == Space.Self ? rotation * translation : translation; }
 		public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position); }
 
 		public Transform Find(string name)

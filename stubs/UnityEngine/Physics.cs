@@ -57,20 +57,18 @@ namespace UnityEngine
 	{
 		public Collider2D collider { get; internal set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Rigidbody2D rigidbody { get { return collider.Body; } }
 	}
 
 	public struct RaycastHit2D
 	{
 		public Collider2D collider { get; internal set; }
-		public Vector2 point { get; internal set; }
 		public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
 	}
 
 	public static class Physics2D
 	{
 		public const int DefaultRaycastLayers = ~(1 << 2);
-		public static Vector2 gravity = new Vector2(0, -9.81f);
+		static readonly Vector2 gravity = new Vector2(0, -9.81f);
 		const float Skin = 0.01f;
 		static HashSet<KeyValuePair<Collider2D, Collider2D>> contacts = new HashSet<KeyValuePair<Collider2D, Collider2D>>();
 
@@ -222,7 +220,7 @@ namespace UnityEngine
 				if (SegmentHits(start, end, min, max, out t) && t < bestT)
 				{
 					bestT = t;
-					best = new RaycastHit2D { collider = c, point = start + (end - start) * t };
+					best = new RaycastHit2D { collider = c };
 				}
 			}
 			return best;
@@ -266,7 +264,7 @@ namespace UnityEngine
 				if (ray.origin.x >= min.x && ray.origin.x <= max.x && ray.origin.y >= min.y && ray.origin.y <= max.y && z < bestZ)
 				{
 					bestZ = z;
-					best = new RaycastHit2D { collider = c, point = ray.origin };
+					best = new RaycastHit2D { collider = c };
 				}
 			}
 			return best;
