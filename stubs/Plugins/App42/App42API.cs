@@ -45,10 +45,9 @@ namespace com.shephertz.app42.paas.sdk.csharp {
 
 	public class App42Service {
 		internal string sessionId, queryCollection;
-		internal Query query;
 
 		public void SetSessionId(string id) { sessionId = id; }
-		public void SetQuery(string collection, Query q) { queryCollection = collection; query = q; }
+		public void SetQuery(string collection, Query q) { queryCollection = collection; }
 
 		// Does the work (and the file change) now; the reply or the App42Exception reaches cb on the next frame.
 		internal static void Call(App42CallBack cb, Func<Data, object> work) {

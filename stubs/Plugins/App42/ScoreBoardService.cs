@@ -51,10 +51,9 @@ namespace com.shephertz.app42.paas.sdk.csharp.game {
 
 		public void GetTopNRankers(string game, int max, App42CallBack cb) {
 			string db = App42API.dbName, collection = queryCollection;
-			Query q = query;
 			Call(cb, d => {
 				var best = Best(d, game);
-				return new Game(game, best.Take(max).Select((r, i) => new Game.Score((i + 1).ToString(), r, Docs(d, db, collection, q, r.userName))).ToList());
+				return new Game(game, best.Take(max).Select((r, i) => new Game.Score((i + 1).ToString(), r, Docs(d, db, collection, r.userName))).ToList());
 			});
 		}
 
@@ -76,9 +75,9 @@ namespace com.shephertz.app42.paas.sdk.csharp.game {
 
 		// A user's documents are those the user owns: both scripts that insert a profile document call
 		// App42API.SetLoggedInUser(device id) just before, and save scores under that same device id.
-		static IList<Storage.JSONDocument> Docs(Data d, string db, string collection, Query q, string userName) {
+		static IList<Storage.JSONDocument> Docs(Data d, string db, string collection, string userName) {
 			if (string.IsNullOrEmpty(db) || string.IsNullOrEmpty(collection)) return none;
-			return d.Collection(db, collection).Where(r => r.owner == userName && (q == null || q.Matches(r.json)))
+			return d.Collection(db, collection).Where(r => r.owner == userName)
 				.Select(r => new Storage.JSONDocument(r.docId, r.owner, r.json)).ToList();
 		}
 	}

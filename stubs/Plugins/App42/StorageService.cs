@@ -5,12 +5,8 @@ using System.Linq;
 using System.Text.Json;
 namespace com.shephertz.app42.paas.sdk.csharp.storage {
 
-	// A condition on a document's field; a document matches when that field equals the value.
-	public class Query {
-		string key, value;
-		public Query(string key, string value) { this.key = key; this.value = value; }
-		internal bool Matches(string json) { return StorageService.FieldEquals(json, key, value); }
-	}
+	// A condition on the documents; the scripts only ever pass none (null).
+	public class Query { }
 
 	// The reply of the storage calls: the documents they found or changed.
 	public class Storage {

@@ -9,7 +9,7 @@ using UnityEngine;
 public class iTween : MonoBehaviour
 {
 	public enum EaseType { linear, easeInOutQuad }
-	public enum LoopType { none, loop, pingPong }
+	public enum LoopType { none, pingPong }
 	enum Kind { Value, Alpha, Shake }
 
 	[SerializeField] Kind kind;
