@@ -1,7 +1,8 @@
 // Stand-in for the App42 cloud SDK's core (App42API, App42Service, App42CallBack, App42Exception): a local
 // replacement that keeps the cloud's users, scores and JSON documents in one JSON file on this machine.
 // The file is named by the environment variable APP42_DATA_FILE (default: app42-data.json in the temp folder);
-// every call loads it, changes it and saves it, and its reply reaches the callback on the next frame.
+// every call loads it, changes it and saves it, and its reply reaches the callback on the next frame; when the
+// file cannot be reached, as when the device is offline, the callback gets an App42Exception instead.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -55,6 +56,7 @@ namespace com.shephertz.app42.paas.sdk.csharp {
 			object reply = null;
 			Exception error = null;
 			try { reply = Data.Change(work); } catch (App42Exception e) { error = e; }
+			catch (IOException e) { error = new App42Exception("The cloud cannot be reached: " + e.Message); }
 			UnityEngine.Engine.Post(() => { if (error != null) cb.OnException(error); else cb.OnSuccess(reply); });
 		}
 	}

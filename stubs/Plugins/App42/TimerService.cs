@@ -1,5 +1,6 @@
 // Stand-in for the App42 SDK's timer service: the "server time" is this machine's local time (DateTime.Now),
-// the same clock GameMainScript saves with DateTime.Now.Ticks at the first start.
+// the same clock GameMainScript saves with DateTime.Now.Ticks at the first start. Like every call it goes
+// through the data file, so an unreachable file (an offline device) gives no time.
 using System;
 namespace com.shephertz.app42.paas.sdk.csharp.timer {
 
@@ -15,8 +16,7 @@ namespace com.shephertz.app42.paas.sdk.csharp.timer {
 		internal TimerService() {}
 
 		public void GetCurrentTime(App42CallBack cb) {
-			var t = new ServerTime(DateTime.Now);
-			UnityEngine.Engine.Post(() => cb.OnSuccess(t));
+			Call(cb, d => new ServerTime(DateTime.Now));
 		}
 	}
 }
