@@ -160,10 +160,10 @@ public class RankingClientScript : MonoBehaviour {
 	}
 
 	IEnumerator checkDocId(){
-		string	checkStr = string.Empty;
+		string	checkStr = storageCallback.getResult ();
 		while (checkStr == string.Empty) {
-			checkStr = storageCallback.getResult ();
 			yield return new WaitForFixedUpdate ();
+			checkStr = storageCallback.getResult ();
 		}
 		if(checkStr == "Error"){
 			hadDocId = false;
