@@ -5,8 +5,12 @@ using UnityEngine;
 static class Make {
 	public static GameObject Obj (string name, Transform parent = null, float x = 0, float y = 0, float z = 0) {
 		GameObject go = new GameObject (name);
-		if (parent != null)
+		// As NGUI's AddChild: the child's local scale is 1, not whatever keeps its world scale, so the UI
+		// root's pixel scale reaches every widget and a panel made at scale 0 shows its children once grown.
+		if (parent != null) {
 			go.transform.parent = parent;
+			go.transform.localScale = Vector3.one;
+		}
 		go.transform.localPosition = new Vector3 (x, y, z);
 		return go;
 	}
