@@ -33,6 +33,14 @@ public sealed class Game : IDisposable
 		return printed;
 	}
 
+	/// <summary>From the first start past the splash and the name dialog into the store, then Go; inStore sets saved values before Go.</summary>
+	public void StartRun(Action inStore = null)
+	{
+		Run("wait 4", "click SetNameBack", "wait 0.5", "click Store", "wait 0.6");
+		inStore?.Invoke();
+		Run("click Go", "wait 1");
+	}
+
 	public GameObject Find(string name) { return Engine.Find(name); }
 	public T Get<T>(string name) where T : class { return Engine.Find(name).GetComponent<T>(); }
 	public int Pref(string name) { return GameMainScript.main.LoadPref(name); }

@@ -5,20 +5,12 @@ using Xunit;
 
 public class HarmTests
 {
-	// From the first start to a run, with saved values set in the store before Go.
-	static void Go(Game game, Action inStore = null)
-	{
-		game.Run("wait 4", "click SetNameBack", "wait 0.5", "click Store", "wait 0.6");
-		inStore?.Invoke();
-		game.Run("click Go", "wait 1");
-	}
-
 	[Fact]
 	public void MonstersAndMeteoritesHurtAndTheAegisTakesOneHit()
 	{
 		using (Game game = new Game())
 		{
-			Go(game, () => GameMainScript.main.SavePref("Props_Shield", 1));
+			game.StartRun(() => GameMainScript.main.SavePref("Props_Shield", 1));
 			playerScript p = playerScript._player;
 			// A walker from an obstacle, just ahead of the player.
 			UnityEngine.Object.Instantiate(game.Find("Obstruct5/monsterA"), p.transform.position + Vector3.right * 1.5f, Quaternion.identity);
@@ -43,7 +35,7 @@ public class HarmTests
 	{
 		using (Game game = new Game())
 		{
-			Go(game, () => { GameMainScript.main.SavePref("Props_DieSpurt", 1); GameMainScript.main.SavePref("Props_Substitute", 1); });
+			game.StartRun(() => { GameMainScript.main.SavePref("Props_DieSpurt", 1); GameMainScript.main.SavePref("Props_Substitute", 1); });
 			playerScript p = playerScript._player;
 			game.Run("wait 1");
 			p.checkHit(100);
@@ -82,7 +74,7 @@ public class HarmTests
 	{
 		using (Game game = new Game())
 		{
-			Go(game);
+			game.StartRun();
 			UIScript ui = UIScript._uiScript;
 			playerScript p = playerScript._player;
 			// Owned dead spurts and substitutes, used dead spurt and substitute -> the x of each button offered.
@@ -122,7 +114,7 @@ public class HarmTests
 	{
 		using (Game game = new Game())
 		{
-			Go(game);
+			game.StartRun();
 			playerScript p = playerScript._player;
 			p.checkHit(30);
 			Assert.Equal(playerScript.playerStatus.BeHit, p.status);

@@ -5,14 +5,6 @@ using Xunit;
 
 public class PickupTests
 {
-	// From the first start to a run, with saved values set in the store before Go.
-	static void Go(Game game, Action inStore = null)
-	{
-		game.Run("wait 4", "click SetNameBack", "wait 0.5", "click Store", "wait 0.6");
-		inStore?.Invoke();
-		game.Run("click Go", "wait 1");
-	}
-
 	// A prop as an obstacle carries it, placed where the player is.
 	static void PickUp(Game game, string prop)
 	{
@@ -25,7 +17,7 @@ public class PickupTests
 	{
 		using (Game game = new Game())
 		{
-			Go(game);
+			game.StartRun();
 			Transform player = playerScript._player.transform;
 			GameObject gold = Engine.Objects.First(g => g.name == "gold" && g.activeInHierarchy && g.transform.position == new Vector3(0, -3, 0));
 			float near = 9, top = -3;
@@ -54,7 +46,7 @@ public class PickupTests
 	{
 		using (Game game = new Game())
 		{
-			Go(game);
+			game.StartRun();
 			playerScript p = playerScript._player;
 			GameMainScript.main.SavePref("currentLife", 60);
 			PickUp(game, "Props_Milk");
@@ -90,7 +82,7 @@ public class PickupTests
 	{
 		using (Game game = new Game())
 		{
-			Go(game, () => { GameMainScript.main.SavePref("Props_Shield", 2); GameMainScript.main.SavePref("Props_Spurt", 1); });
+			game.StartRun(() => { GameMainScript.main.SavePref("Props_Shield", 2); GameMainScript.main.SavePref("Props_Spurt", 1); });
 			Assert.Equal(1, game.Pref("Props_Shield"));
 			Assert.True(playerScript._player.hasShield && playerScript._player.shield_Disposable.activeSelf);
 			Assert.Contains("sprite UIRoot/HUD/SpurtBtn", game.Run("wait 2.6", "show"));

@@ -6,12 +6,6 @@ using Xunit;
 
 public class RunTests
 {
-	// From the first start to a run: past the splash and the name dialog, into the store, Go.
-	static void Go(Game game)
-	{
-		game.Run("wait 4", "click SetNameBack", "wait 0.5", "click Store", "wait 0.6", "click Go", "wait 1");
-	}
-
 	// Taps the screen point of a world point seen by the game camera (size 8: 45 pixels a unit).
 	static string Tap(float x, float y)
 	{
@@ -44,7 +38,7 @@ public class RunTests
 	{
 		using (Game game = new Game())
 		{
-			Go(game);
+			game.StartRun();
 			playerScript p = playerScript._player;
 			GameManageScript gm = GameManageScript.gameMain;
 			Transform cam = gm.mainCamera.transform, wall = gm.backWall.transform;
@@ -82,7 +76,7 @@ public class RunTests
 	{
 		using (Game game = new Game())
 		{
-			Go(game);
+			game.StartRun();
 			playerScript p = playerScript._player;
 			p.transform.position = new Vector3(p.transform.position.x, -9, 0); // below the floor, over the kill zone
 			game.Run("wait 0.5");
@@ -99,7 +93,7 @@ public class RunTests
 	{
 		using (Game game = new Game())
 		{
-			Go(game);
+			game.StartRun();
 			Transform cam = GameManageScript.gameMain.mainCamera.transform;
 			GameObject menu = game.Find("PauseMenu");
 			game.Run("click PauseBtn");
@@ -128,7 +122,7 @@ public class RunTests
 	{
 		using (Game game = new Game())
 		{
-			Go(game);
+			game.StartRun();
 			bgStageScript bg = game.Get<bgStageScript>("bgStage");
 			Transform cam = GameManageScript.gameMain.mainCamera.transform, sun = bg.sun.transform;
 			Transform[] layers = new[] { "tree", "mountain2", "mountain1", "cloud" }.Select(n => Engine.Objects.First(o =>
