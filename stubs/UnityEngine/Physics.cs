@@ -72,11 +72,12 @@ namespace UnityEngine
 		const float Skin = 0.01f;
 		static HashSet<KeyValuePair<Collider2D, Collider2D>> contacts = new HashSet<KeyValuePair<Collider2D, Collider2D>>();
 
-		static List<Collider2D> Colliders()
+		// The live colliders, those on a layer in layerMask.
+		static List<Collider2D> Colliders(int layerMask = ~0)
 		{
 			List<Collider2D> list = new List<Collider2D>();
 			foreach (GameObject go in Engine.all)
-				if (go.activeInHierarchy)
+				if (go.activeInHierarchy && (layerMask & (1 << go.layer)) != 0)
 					foreach (Component c in go.components)
 						if (c is Collider2D && ((Collider2D)c).Live)
 							list.Add((Collider2D)c);
@@ -197,11 +198,11 @@ namespace UnityEngine
 		{
 			Vector2 min = new Vector2(Math.Min(pointA.x, pointB.x), Math.Min(pointA.y, pointB.y));
 			Vector2 max = new Vector2(Math.Max(pointA.x, pointB.x), Math.Max(pointA.y, pointB.y));
-			return Colliders().FindAll(c =>
+			return Colliders(layerMask).FindAll(c =>
 			{
 				Vector2 cmin, cmax;
 				c.Bounds(out cmin, out cmax);
-				return (layerMask & (1 << c.gameObject.layer)) != 0 && cmin.x <= max.x && min.x <= cmax.x && cmin.y <= max.y && min.y <= cmax.y;
+				return cmin.x <= max.x && min.x <= cmax.x && cmin.y <= max.y && min.y <= cmax.y;
 			}).ToArray();
 		}
 
@@ -210,10 +211,8 @@ namespace UnityEngine
 		{
 			RaycastHit2D best = new RaycastHit2D();
 			float bestT = float.MaxValue;
-			foreach (Collider2D c in Colliders())
+			foreach (Collider2D c in Colliders(layerMask))
 			{
-				if ((layerMask & (1 << c.gameObject.layer)) == 0)
-					continue;
 				Vector2 min, max;
 				c.Bounds(out min, out max);
 				float t;
@@ -254,10 +253,8 @@ namespace UnityEngine
 		{
 			RaycastHit2D best = new RaycastHit2D();
 			float bestZ = float.MaxValue;
-			foreach (Collider2D c in Colliders())
+			foreach (Collider2D c in Colliders(layerMask))
 			{
-				if ((layerMask & (1 << c.gameObject.layer)) == 0)
-					continue;
 				Vector2 min, max;
 				c.Bounds(out min, out max);
 				float z = c.transform.position.z;
