@@ -55,7 +55,7 @@ namespace com.shephertz.app42.paas.sdk.csharp {
 			object reply = null;
 			Exception error = null;
 			try { reply = Data.Change(work); } catch (App42Exception e) { error = e; }
-			catch (IOException e) { error = new App42Exception("The cloud cannot be reached: " + e.Message); }
+			catch (Exception e) when (e is IOException || e is UnauthorizedAccessException) { error = new App42Exception("The cloud cannot be reached: " + e.Message); }
 			UnityEngine.Engine.Post(() => { if (error != null) cb.OnException(error); else cb.OnSuccess(reply); });
 		}
 	}
@@ -82,9 +82,15 @@ namespace com.shephertz.app42.paas.sdk.csharp {
 			}
 		}
 
-		// Loads the file (held exclusively meanwhile), runs work on its data and saves it back.
+		// Loads the file (held exclusively meanwhile), runs work on its data and saves it back; while another start
+		// holds the file, the open is tried again for up to five seconds.
 		internal static T Change<T>(Func<Data, T> work) {
-			using (var fs = new FileStream(FilePath, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None)) {
+			FileStream fs = null;
+			for (int tries = 0; fs == null; tries++) {
+				try { fs = new FileStream(FilePath, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None); }
+				catch (IOException e) when (e.GetType() == typeof(IOException) && tries < 250) { System.Threading.Thread.Sleep(20); }
+			}
+			using (fs) {
 				Data d = fs.Length == 0 ? new Data() : JsonSerializer.Deserialize<Data>(fs, options);
 				T result = work(d);
 				fs.SetLength(0);
