@@ -34,13 +34,14 @@ namespace UnityPlayer
 			if (words.Length == 0)
 				return;
 			string arg = words.Length > 1 ? words[1] : null, rest = words.Length > 2 ? words[2] : null;
+			string lastName = line.Trim().Substring(words[0].Length).Trim();
 			switch (words[0])
 			{
 			case "wait": Engine.Wait(Number(arg)); break;
 			case "frames": Engine.Frames((int)Number(arg)); break;
 			case "click":
-				if (!UICamera.Click(Object(arg)))
-					Console.WriteLine("click " + arg + ": not sent");
+				if (Hidden(Object(lastName)) || !UICamera.Click(Object(lastName)))
+					Console.WriteLine("click " + lastName + ": not sent");
 				Engine.Frame();
 				break;
 			case "tap": Engine.Tap(Number(arg), Number(rest)); break;
@@ -70,8 +71,9 @@ namespace UnityPlayer
 				Engine.PauseApp(false);
 				Engine.Frame();
 				break;
+			case "set": Set(line.Trim().Split(new[] { ' ' }, 4, StringSplitOptions.RemoveEmptyEntries)); break;
 			case "show": Show(); break;
-			case "inspect": Inspect(Object(arg)); break;
+			case "inspect": Inspect(Object(lastName)); break;
 			case "quit": Application.Quit(); break;
 			default: Console.WriteLine("unknown command: " + words[0]); break;
 			}
@@ -92,10 +94,30 @@ namespace UnityPlayer
 			return go.transform.parent == null ? go.name : PathOf(go.transform.parent.gameObject) + "/" + go.name;
 		}
 
+		// A finger can't touch, and an eye can't see, what is scaled to nothing.
+		static bool Hidden(GameObject go) { return go.transform.lossyScale.x == 0 || go.transform.lossyScale.y == 0; }
+
+		// set NAME FIELD VALUE: as the Inspector sets a component's public string, int, float or bool field.
+		static void Set(string[] words)
+		{
+			GameObject go = Object(words[1]);
+			foreach (Component c in go.GetComponents<Component>())
+			{
+				FieldInfo f = c.GetType().GetField(words[2], BindingFlags.Instance | BindingFlags.Public);
+				if (f != null && (f.FieldType == typeof(string) || f.FieldType == typeof(int) || f.FieldType == typeof(float) || f.FieldType == typeof(bool)))
+				{
+					f.SetValue(c, Convert.ChangeType(words.Length > 3 ? words[3] : "", f.FieldType, CultureInfo.InvariantCulture));
+					return;
+				}
+			}
+			Console.WriteLine("set " + words[1] + ": no field " + words[2]);
+		}
+
 		static void Show()
 		{
 			Console.WriteLine("level: " + Application.loadedLevelName);
-			foreach (GameObject go in Engine.Objects.Where(g => g.activeInHierarchy))
+			Console.WriteLine("screen: " + Screen.orientation);
+			foreach (GameObject go in Engine.Objects.Where(g => g.activeInHierarchy && !Hidden(g)))
 			{
 				string path = PathOf(go);
 				UILabel label = go.GetComponent<UILabel>();
@@ -110,6 +132,8 @@ namespace UnityPlayer
 				UIButton button = go.GetComponent<UIButton>();
 				if (button != null)
 					Console.WriteLine("button " + path + (button.isEnabled ? "" : " (disabled)"));
+				foreach (AudioSource source in go.GetComponents<AudioSource>().Where(a => a.isPlaying))
+					Console.WriteLine("sound " + path + ": " + source.clip.name + (source.loop ? " (loop)" : ""));
 			}
 			foreach (string drawn in GUI.Drawn)
 				Console.WriteLine("gui " + drawn);
@@ -125,6 +149,8 @@ namespace UnityPlayer
 				foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
 					Console.WriteLine("    " + f.Name + " = " + Describe(f.GetValue(c)));
 			}
+			foreach (Transform child in go.transform)
+				Console.WriteLine("  child " + child.name + " at " + child.position);
 		}
 
 		static string Describe(object value)
