@@ -40,7 +40,8 @@ namespace UnityPlayer
 			case "wait": Engine.Wait(Number(arg)); break;
 			case "frames": Engine.Frames((int)Number(arg)); break;
 			case "click":
-				if (Hidden(Object(lastName)) || !UICamera.Click(Object(lastName)))
+				GameObject target = Object(lastName);
+				if (Hidden(target) || !UICamera.Click(target))
 					Console.WriteLine("click " + lastName + ": not sent");
 				Engine.Frame();
 				break;
