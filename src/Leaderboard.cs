@@ -107,7 +107,7 @@ public class Leaderboard: MonoBehaviour {
             // Sets the signed-in user before the storage insert.
             App42API.SetLoggedInUser(uID);
             StorageService myService = App42API.BuildStorageService();
-            myService.InsertJSONDocument(dbName, collection, "{\"displayName\":\"" + displayName + "\",\"deviceID\":\"" + uID + "\",}", storageCallback);
+            myService.InsertJSONDocument(dbName, collection, "{\"displayName\":\"" + displayName + "\",\"deviceID\":\"" + uID + "\"}", storageCallback);
         }
 
         //Edit a display name
@@ -115,7 +115,7 @@ public class Leaderboard: MonoBehaviour {
             StorageService myService = App42API.BuildStorageService();
             // Saves the display name with "A" appended, using the docId read from the storage
             // callback.
-            myService.UpdateDocumentByDocId(dbName, collection, docId, "{\"displayName\":\"" + displayName + "A\",\"deviceID\":\""+uID+"\",}", storageCallback);
+            myService.UpdateDocumentByDocId(dbName, collection, docId, "{\"displayName\":\"" + displayName + "A\",\"deviceID\":\""+uID+"\"}", storageCallback);
         }
 
         //Save scoreboard rankings

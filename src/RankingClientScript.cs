@@ -112,7 +112,7 @@ public class RankingClientScript : MonoBehaviour {
 		if (docId == string.Empty)
 			return;
 		storageService.UpdateDocumentByDocId (dbName, collection, docId,"{\"displayName\":\""+JsonEscape(displayName)
-			+"\",\"deviceID\":\""+uID+"\","+"}", storageCallback);
+			+"\",\"deviceID\":\""+uID+"\""+"}", storageCallback);
 	}
 
 	public void editName(){
@@ -121,7 +121,7 @@ public class RankingClientScript : MonoBehaviour {
 		if (docId == string.Empty)
 			return;
 		storageService.UpdateDocumentByDocId (dbName, collection, docId,"{\"displayName\":\""+JsonEscape(PlayerPrefs.GetString("displayName"))
-			+"\",\"deviceID\":\""+uID+"\","+"}", storageCallback);
+			+"\",\"deviceID\":\""+uID+"\""+"}", storageCallback);
 	}
 
 	public void editName(ref UILabel userName){
@@ -135,7 +135,7 @@ public class RankingClientScript : MonoBehaviour {
 		if (!UserResponseReady)
 			return;
 		storageService.UpdateDocumentByDocId (dbName, collection, docId,"{\"displayName\":\""+JsonEscape(displayName)
-			+"\",\"deviceID\":\""+uID+"\","+"}", storageCallback);
+			+"\",\"deviceID\":\""+uID+"\""+"}", storageCallback);
 	}
 
 	public void CreateAccount(){
@@ -143,7 +143,7 @@ public class RankingClientScript : MonoBehaviour {
 		App42API.SetLoggedInUser (uID);
 		storageService.InsertJSONDocument (dbName, collection,
 		                                  "{\"displayName\":\""+JsonEscape(displayName)
-		                                   +"\",\"deviceID\":\""+uID+"\","+"}", storageCallback);
+		                                   +"\",\"deviceID\":\""+uID+"\""+"}", storageCallback);
 		StopCoroutine ("getDocId");
 		StartCoroutine ("getDocId");
 	}

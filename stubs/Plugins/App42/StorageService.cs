@@ -36,7 +36,7 @@ namespace com.shephertz.app42.paas.sdk.csharp.storage {
 
 		public void InsertJSONDocument(string db, string collection, string json, App42CallBack cb) {
 			Call(cb, d => {
-				var r = new Data.DocRecord { docId = Data.NewId(), owner = App42API.loggedInUser, json = json };
+				var r = new Data.DocRecord { docId = Data.NewId(), owner = App42API.loggedInUser, json = Valid(json) };
 				d.Collection(db, collection).Add(r);
 				return Reply(db, collection, new[] { r });
 			});
@@ -54,15 +54,21 @@ namespace com.shephertz.app42.paas.sdk.csharp.storage {
 			Call(cb, d => {
 				var r = d.Collection(db, collection).Find(x => x.docId == docId);
 				if (r == null) throw new App42NotFoundException("No document " + docId + " in " + db + "/" + collection);
-				r.json = json;
+				r.json = Valid(json);
 				return Reply(db, collection, new[] { r });
 			});
+		}
+
+		// The text, if it is one JSON value; a document that isn't is refused as the cloud refuses it.
+		static string Valid(string json) {
+			try { JsonDocument.Parse(json).Dispose(); } catch (JsonException e) { throw new App42Exception("The document is not valid JSON: " + e.Message); }
+			return json;
 		}
 
 		// Whether the document's top-level field equals the value (a string field by its text, any other by its JSON text).
 		internal static bool FieldEquals(string json, string key, string value) {
 			try {
-				using (var doc = JsonDocument.Parse(json, new JsonDocumentOptions { AllowTrailingCommas = true })) {
+				using (var doc = JsonDocument.Parse(json)) {
 					if (doc.RootElement.ValueKind != JsonValueKind.Object || !doc.RootElement.TryGetProperty(key, out var f)) return false;
 					return (f.ValueKind == JsonValueKind.String ? f.GetString() : f.GetRawText()) == value;
 				}
