@@ -64,7 +64,7 @@ public class monsterCScript : monsterScript {
 	}
 
 	void OnTriggerStay2D(Collider2D other) {
-		if (isAttack && hitTimer < 0 && !done) {
+		if (isAttack && hitTimer < 0 && !done && other.gameObject.CompareTag ("Player")) {
 			playerScript._player.checkHit(thornsDamage);
             done = true;
 		}

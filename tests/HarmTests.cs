@@ -31,6 +31,26 @@ public class HarmTests
 	}
 
 	[Fact]
+	public void ThornsLeftBehindStrikeNoOneWhenAMeteoritePassesThem()
+	{
+		using (Game game = new Game())
+		{
+			game.StartRun();
+			playerScript p = playerScript._player;
+			GameObject thorns = (GameObject)UnityEngine.Object.Instantiate(game.Find("Obstruct11/monsterC"), p.transform.position, Quaternion.identity);
+			game.Run("frames 2");
+			thorns.transform.position += Vector3.up * 20;
+			GameObject m = (GameObject)UnityEngine.Object.Instantiate(GameManageScript.gameMain.meteorolite, thorns.transform.position, Quaternion.identity);
+			game.Run("frames 1");
+			m.GetComponent<meteoroliteScript>().status = 1;
+			m.collider2D.enabled = true;
+			game.Run("wait 1.2");
+			Assert.Null(game.Find("monsterC(Clone)"));
+			Assert.Equal(100, p.currentLife);
+		}
+	}
+
+	[Fact]
 	public void OnDeathRevivalIsOfferedFor3sOtherwiseTheRunEndsAndIsSaved()
 	{
 		using (Game game = new Game())
