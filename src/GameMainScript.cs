@@ -162,7 +162,7 @@ public class GameMainScript : MonoBehaviour {
 	/// <param name="name">Name.</param>
 	/// <param name="para">Para.</param>
 	public void SavePrefFloat(string name, float para){
-		string str=CryptorEngine.Encrypt(para.ToString()+","+ Random.Range(0,10000),true);
+		string str=CryptorEngine.Encrypt(para.ToString(System.Globalization.CultureInfo.InvariantCulture)+","+ Random.Range(0,10000),true);
 		PlayerPrefs.SetString (name, str);
 	}
 	//cpp version  getUserDefault()
@@ -177,7 +177,7 @@ public class GameMainScript : MonoBehaviour {
 			float data;
 			string temp=CryptorEngine.Decrypt(PlayerPrefs.GetString(name),true);
 			string[] split = temp.Split(',');
-			bool result=float.TryParse(split[0],out data);
+			bool result=float.TryParse(split[0],System.Globalization.NumberStyles.Float,System.Globalization.CultureInfo.InvariantCulture,out data);
 			if(result){
 				return data;
 			}
@@ -242,7 +242,7 @@ public class GameMainScript : MonoBehaviour {
 		if (PlayerPrefs.HasKey (name)) {
 			string temp=CryptorEngine.Decrypt(PlayerPrefs.GetString(name),true);
 			string[] split = temp.Split(',');
-			return split[1];
+			return string.Join(",", split, 1, split.Length-2);
 		} else
 			return string.Empty;
 	}

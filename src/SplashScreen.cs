@@ -101,6 +101,7 @@ public class SplashScreen : MonoBehaviour
 				status = FadeStatus.FadeOut;
 			break;
 		case FadeStatus.FadeOut:
+			alpha -= fadeSpeed * Time.deltaTime;
 			break;
 		}
 	}
@@ -128,7 +129,7 @@ public class SplashScreen : MonoBehaviour
 				}
 			}
 
-			if( status == FadeStatus.FadeOut )
+			if( status == FadeStatus.FadeOut && alpha <= 0 )
 			{
 				if( splashType == SplashType.FadeOutThenLoadNextLevel )
 				{

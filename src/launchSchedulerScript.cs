@@ -84,6 +84,7 @@ public class launchSchedulerScript
 		if(!int.TryParse(text, out num))
 		{
 			Debug.Log ("Fail to read num of group");
+			reader.Close();
 			return;
 		}
 
@@ -98,7 +99,7 @@ public class launchSchedulerScript
 		{
 			bool bError = false;
 			text = reader.ReadLine();
-			if(text.Length==0)
+			if(string.IsNullOrEmpty(text))
 				continue;
 			// For "2,0.5,1,3/1.0,2,4" the count is 2, then launch j reads interval, region and
 			// angle at j*3+1 to j*3+3, so launch 1 gets 1.0, 2 and 4.
@@ -122,6 +123,7 @@ public class launchSchedulerScript
 				Debug.Log ("Fail to parse launch info: " + text);
 		}
 		Debug.Log ("Read launch: " + cnt + " count");
+		noOfLaunchInfo = cnt;
 		
 		reader.Close();
 	

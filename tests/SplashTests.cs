@@ -14,7 +14,7 @@ public class SplashTests
 			game.Run("wait 0.5");
 			Assert.Equal("mainUI", Application.loadedLevelName);
 			Assert.NotNull(game.Find("SplashCamera"));
-			game.Run("wait 1");
+			game.Run("wait 3.8");
 			Assert.Null(game.Find("SplashCamera"));
 		}
 	}
