@@ -110,7 +110,7 @@ public class launchSchedulerScript
 			{
 				for(int j=0; j<launchInfo[cnt].noOfLaunch; j++)
 				{
-					if(!float.TryParse(data[j*3+1], out launchInfo[cnt].interval[j])
+					if(!float.TryParse(data[j*3+1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out launchInfo[cnt].interval[j])
 					   || !int.TryParse(data[j*3+2], out launchInfo[cnt].region[j])
 					   || !int.TryParse(data[j*3+3], out launchInfo[cnt].angle[j])
 					   )
