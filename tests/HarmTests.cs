@@ -37,6 +37,7 @@ public class HarmTests
 		{
 			game.StartRun();
 			playerScript p = playerScript._player;
+			// Thorns armed by the player, then left behind while a meteorite stays inside them.
 			GameObject thorns = (GameObject)UnityEngine.Object.Instantiate(game.Find("Obstruct11/monsterC"), p.transform.position, Quaternion.identity);
 			game.Run("frames 2");
 			thorns.transform.position += Vector3.up * 20;
