@@ -100,10 +100,10 @@ public class UIMissionBordScript : MonoBehaviour {
 		}
 		
 		MissionScript ms = GameMainScript.main.mission.GetComponent<MissionScript>();
-		ms.timeRemaining.Set(23 * 3600);
+		ms.timeRemaining.Set(MissionScript.MISSION_RECOVER_TIME);
 		ms.SaveTime(currentTime.Ticks);
 		ms.showed = false;
-		ms.overTime.Set(2 * 23 * 3600);
+		ms.overTime.Set(MissionScript.MISSION_RECOVER_TIME * 2);
 
 		switch(missionCount)
 		{

@@ -210,7 +210,7 @@ public class mainUIScript : MonoBehaviour {
         int Tutorial = PlayerPrefs.GetInt("Tutorial");
         if (Tutorial == 1)
         {
-            if (GameMainScript.main.LoadPref("gold") >= 300 && (int)instance.stage == 0)
+            if (GameMainScript.main.LoadPref("gold") >= 300 && instance.stage == UIState.main)
             {
                 Vector3 pos = uicam.WorldToScreenPoint(tutorial_1_Target.position);
                 pos = Camera.main.ScreenToWorldPoint(pos);
@@ -223,7 +223,7 @@ public class mainUIScript : MonoBehaviour {
         else if (Tutorial == 2)
         {
 
-            if ((int)instance.stage == 2)
+            if (instance.stage == UIState.skill)
             {
                 if (finger != null)
                 {
