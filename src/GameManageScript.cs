@@ -61,7 +61,7 @@ public class GameManageScript : MonoBehaviour
 
 		GameMainScript.main.playMusic (GameMainScript.main.vo [Random.Range(0,GameMainScript.main.vo.Length)],true);
 
-        cameraFade = (CameraFade)GetComponent("CameraFade");
+        cameraFade = GetComponent<CameraFade>();
 
         cameraFade.SetScreenOverlayColor(new Color(0, 0, 0, 1));
         cameraFade.StartFade(new Color(0, 0, 0, 0), 0.7f);
@@ -207,7 +207,7 @@ public class GameManageScript : MonoBehaviour
 	}
     void createMeteorolite(int direnction, ref float timer, float minTime, float maxTime)
     {
-        Vector3 startPos = new Vector3(Random.Range((int)(Screen.width / 2),Screen.width), Screen.height);
+        Vector3 startPos = new Vector3(Random.Range(Screen.width / 2,Screen.width), Screen.height);
         GameObject l1 = Instantiate(meteorolite) as GameObject;
         meteoroliteScript s1 = l1.GetComponent<meteoroliteScript>();
 

@@ -85,8 +85,8 @@ public class Leaderboard: MonoBehaviour {
             // For example, at 4.7 seconds 4.7 % 2 = 0.7, so the text is rebuilt; at 3.4 seconds
             // the result is 1.4, so the previous text is kept.
             success = string.Empty;
-            nameList = (List<string>)scoreboardCallback.getNameList();
-            scoreList = (List<int>)scoreboardCallback.getScoreList();
+            nameList = scoreboardCallback.getNameList();
+            scoreList = scoreboardCallback.getScoreList();
             // Indexes scoreList with the name count, so the two lists must be parallel and equal
             // in length; each entry becomes "name:score" on its own line.
             for(int i=0; i<nameList.Count; i++){

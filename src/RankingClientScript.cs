@@ -81,14 +81,14 @@ public class RankingClientScript : MonoBehaviour {
 	}
 
 	public void SetSessionId(string id){
-		((App42Service)userService).SetSessionId (id);
+		userService.SetSessionId (id);
 	}
 
 	public void GetRanking(int num){
 
 		App42API.SetDbName(dbName);
 		Query distanceQuery = null;
-		((App42Service)scoreBoardService).SetQuery (collection, distanceQuery);
+		scoreBoardService.SetQuery (collection, distanceQuery);
 		scoreBoardService.GetTopNRankers (RankingClientScript.gameName, num, scoreboardCallback);
 	}
 

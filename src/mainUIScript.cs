@@ -51,7 +51,7 @@ public class mainUIScript : MonoBehaviour {
 	}
 
     void Start() {
-        cameraFade = GetComponent("CameraFade") as CameraFade;
+        cameraFade = GetComponent<CameraFade>();
         cameraFade.SetScreenOverlayColor(new Color(0f, 0f, 0f, 1f));
         cameraFade.StartFade(new Color(0f, 0f, 0f, 0f), 0.7f);
 		GameMainScript.main.bannerView.Show ();
@@ -76,7 +76,7 @@ public class mainUIScript : MonoBehaviour {
 			TweenScale t1 = TweenScale.Begin (EndBoard, 0.5f, new Vector3 (1, 1, 1));
 			t1.method = UITweener.Method.EaseInOut;
 
-			UIEndboardScript t3 = EndBoard.GetComponent ("UIEndboardScript") as UIEndboardScript;
+			UIEndboardScript t3 = EndBoard.GetComponent<UIEndboardScript> ();
 			t3.uiCamera.enabled = false;
 			t3.StartCoroutine ("startCount");
 			t3.done = false;

@@ -100,13 +100,6 @@ namespace UnityEngine
 					return c;
 			return null;
 		}
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in components)
-				if (c.GetType().Name == type && !c.destroyed)
-					return c;
-			return null;
-		}
 		public T[] GetComponents<T>() where T : class { return components.FindAll(c => c is T && !c.destroyed).ConvertAll(c => c as T).ToArray(); }
 		public T[] GetComponentsInChildren<T>() where T : class { return trans.GetComponentsInChildren<T>(); }
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
@@ -165,7 +158,6 @@ namespace UnityEngine
 		public bool CompareTag(string tag) { return go.CompareTag(tag); }
 		public T GetComponent<T>() where T : class { return go.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
-		public Component GetComponent(string type) { return go.GetComponent(type); }
 		public T[] GetComponentsInChildren<T>() where T : class
 		{
 			List<T> found = new List<T>();
