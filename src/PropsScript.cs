@@ -18,8 +18,7 @@ public class PropsScript : MonoBehaviour {
 
 		playerPos = Camera.main.WorldToScreenPoint (player.transform.position);
 
-		Vector2 pos2;
-		pos2 = Vector2.Lerp (startPos, playerPos, Timer);
+		Vector2 pos2 = Vector2.Lerp (startPos, playerPos, Timer);
 
 		Vector3 pos3 = Camera.main.ScreenToWorldPoint (pos2);
 		pos3.z = 0;

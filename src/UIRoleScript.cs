@@ -26,11 +26,8 @@ public class UIRoleScript : MonoBehaviour
 	public void updateUI()
 	{
 		mainUIScript.instance.updateGold();
-		int lvCur = GameMainScript.main.LoadPref("lifeLV");
 		lifeLV.text = (GameMainScript.main.LoadPref("lifeLV") + 1).ToString();
-		lvCur = GameMainScript.main.LoadPref("speedLV");
 		speedLV.text = (GameMainScript.main.LoadPref("speedLV") + 1).ToString();
-		lvCur = GameMainScript.main.LoadPref("DistanceLV");
 		DistanceLV.text = (GameMainScript.main.LoadPref("DistanceLV") + 1).ToString();
 
 		

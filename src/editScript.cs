@@ -22,8 +22,7 @@ public class editScript : MonoBehaviour {
 	[ContextMenu ("BuildMap")]
 	public void BuildMap()
 	{
-		string[] splitArray = null;
-		splitArray = index.Split(',');
+		string[] splitArray = index.Split(',');
 		intIndex = new int[splitArray.Length];
 		for(int i=0;i<intIndex.Length;i++)
 		{

@@ -66,9 +66,8 @@ public class launchSchedulerScript
 	
 	public void Load(string fileName)
 	{
-		FileInfo theSourceFile = null;  
+		FileInfo theSourceFile = new FileInfo(fileName);
 		StreamReader reader = null; 
-		theSourceFile = new FileInfo(fileName);
 		if (theSourceFile != null && theSourceFile.Exists)
 		{
 			reader = theSourceFile.OpenText();

@@ -235,7 +235,6 @@ public class mainUIScript : MonoBehaviour {
             }
         }
 
-        int Tutorial_1 = PlayerPrefs.GetInt("Tutorial_1");
         if (!PlayerPrefs.HasKey("Tutorial_1") && setNameDone)
         {
             PlayerPrefs.SetInt("Tutorial_1", 1);

@@ -9,7 +9,7 @@ public class mainUibuttonRoleAndBackScript : MonoBehaviour {
 		if (type == 0) {
 			roleMenu.SetActive (true);
 		} else {
-            TweenScale t = TweenScale.Begin(mainUIScript.instance.SkillUI, 0.5f, new Vector3(0, 0, 0));
+            TweenScale.Begin(mainUIScript.instance.SkillUI, 0.5f, new Vector3(0, 0, 0));
 		}
 	}
 
