@@ -37,7 +37,7 @@ using System.Security.Cryptography;
         public static string  Decrypt(string cipherString, bool useHashing)
         {
             byte[] keyArray;
-            byte[] toEncryptArray = Convert.FromBase64String(cipherString);
+            byte[] toDecryptArray = Convert.FromBase64String(cipherString);
             string key=GameMainScript.main.key;
             if (useHashing)
             {
@@ -54,7 +54,7 @@ using System.Security.Cryptography;
             tdes.Padding = PaddingMode.PKCS7;
 
             ICryptoTransform cTransform = tdes.CreateDecryptor();
-            byte[] resultArray = cTransform.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
+            byte[] resultArray = cTransform.TransformFinalBlock(toDecryptArray, 0, toDecryptArray.Length);
             tdes.Clear();
             return UTF8Encoding.UTF8.GetString(resultArray);
         }

@@ -73,8 +73,8 @@ public class GameManageScript : MonoBehaviour
 
 		camMoveInPropsTmer = 0.0f;
 
-		camLasePosX = mainCamera.transform.position.x;
-		camDeltaX = mainCamera.transform.position.x - camLasePosX;
+		camLastPosX = mainCamera.transform.position.x;
+		camDeltaX = mainCamera.transform.position.x - camLastPosX;
 
 		saveTimer = 1.0f;
 		addGold = 0;
@@ -116,14 +116,14 @@ public class GameManageScript : MonoBehaviour
     }
 
 
-	float camLasePosX;
+	float camLastPosX;
 
 
 	void LateUpdate()
 	{
 
-		camDeltaX = mainCamera.transform.position.x - camLasePosX;
-		camLasePosX = mainCamera.transform.position.x;
+		camDeltaX = mainCamera.transform.position.x - camLastPosX;
+		camLastPosX = mainCamera.transform.position.x;
 
 	}
 
@@ -205,14 +205,14 @@ public class GameManageScript : MonoBehaviour
 			}
 		}
 	}
-    void createMeteorolite(int direnction, ref float timer, float minTime, float maxTime)
+    void createMeteorolite(int direction, ref float timer, float minTime, float maxTime)
     {
         Vector3 startPos = new Vector3(Random.Range(Screen.width / 2,Screen.width), Screen.height);
         GameObject l1 = Instantiate(meteorolite) as GameObject;
         meteoroliteScript s1 = l1.GetComponent<meteoroliteScript>();
 
 
-        if (direnction == 1)
+        if (direction == 1)
         {
             s1.direction = 1;
             startPos.x -= (Screen.width / 2);
@@ -417,7 +417,7 @@ public class GameManageScript : MonoBehaviour
 		else {
 			pos.x += (mainCamera.transform.position.x - player.transform.position.x);
 		}
-		mainCamera.transform.position = Vector3.SmoothDamp (mainCamera.transform.position, pos,ref testv1,0.1f);
+		mainCamera.transform.position = Vector3.SmoothDamp (mainCamera.transform.position, pos,ref camFollowVelocity,0.1f);
 		
 		
 		
@@ -444,8 +444,8 @@ public class GameManageScript : MonoBehaviour
 		}
 	}
 
-	Vector3 testv1 = new Vector3(0,0,0);
-	Vector2 testV = new Vector2(0,0);
+	Vector3 camFollowVelocity = new Vector3(0,0,0);
+	Vector2 camSmoothVelocity = new Vector2(0,0);
 
 	public float camVelocity;
 	public float camMoveInPropsTmer;
@@ -466,7 +466,7 @@ public class GameManageScript : MonoBehaviour
         {
             cy = 14;
         }
-        float y = Mathf.SmoothDamp( mainCamera.transform.position.y, cy, ref testV.y, 0.1f);
+        float y = Mathf.SmoothDamp( mainCamera.transform.position.y, cy, ref camSmoothVelocity.y, 0.1f);
         float cx = 0;
         if (mainCamera.transform.position.x - player.transform.position.x < player2Cam)
         {
@@ -481,7 +481,7 @@ public class GameManageScript : MonoBehaviour
 
         }
 
-        float x = Mathf.SmoothDamp(mainCamera.transform.position.x, cx, ref testV.x, 0.6f);
+        float x = Mathf.SmoothDamp(mainCamera.transform.position.x, cx, ref camSmoothVelocity.x, 0.6f);
 
 
         mainCamera.transform.position = new Vector3(x, y, mainCamera.transform.position.z);
@@ -634,7 +634,7 @@ public class GameManageScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Saves the Date.
+	/// Saves the data.
 	/// </summary>
 	void saveData()
 	{
@@ -645,7 +645,7 @@ public class GameManageScript : MonoBehaviour
 			GameMainScript.main.SavePref ("currentGold", GameMainScript.main.LoadPref ("currentGold")+addGold);
 			addGold = 0;
 
-			playerScript._player.saveEffDate();
+			playerScript._player.saveEffData();
 		}
 	}
 

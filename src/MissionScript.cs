@@ -77,8 +77,8 @@ public class MissionScript : MonoBehaviour {
 	public long LoadTime(){
 		if (PlayerPrefs.HasKey ("lastMissionTime")) {
 			long time = 0;
-			string encryStr = CryptorEngine.Decrypt (PlayerPrefs.GetString ("lastMissionTime"), true);
-			bool result = long.TryParse (encryStr, out time);
+			string decryptStr = CryptorEngine.Decrypt (PlayerPrefs.GetString ("lastMissionTime"), true);
+			bool result = long.TryParse (decryptStr, out time);
 			if (result) {
 				return time;
 			}

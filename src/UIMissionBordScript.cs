@@ -165,8 +165,8 @@ public class UIMissionBordScript : MonoBehaviour {
 
 		GameMainScript.main.playSound(GameMainScript.main.sound_Game[8], false);
 
-		GameObject btn = Instantiate(eff) as GameObject;
-		Destroy(btn, 3.0f);
+		GameObject effect = Instantiate(eff) as GameObject;
+		Destroy(effect, 3.0f);
 
 		mainUIScript.instance.stage = mainUIScript.UIState.tip;
 		mainUIScript.instance.updateGold();

@@ -54,7 +54,7 @@ public class bgStageScript : MonoBehaviour {
 		cloud2Builder();
 		ChangeTimer = 255;
 	}
-	void sunAnimtor()
+	void sunAnimator()
 	{
 		if(sunStatus == 0)
 		{
@@ -69,7 +69,7 @@ public class bgStageScript : MonoBehaviour {
 			sun.transform.position = Vector3.Lerp(sunPos[2],sunPos[3],(sunTimer-sunStageTimer[0]-sunStageTimer[1])/sunStageTimer[2]);
 		}
 	}
-	void moonAnimtor()
+	void moonAnimator()
 	{
 		moon.transform.position = Vector3.Lerp(moonPos[0],moonPos[1],moonTimer/time_For_Change[2]);
 	}
@@ -91,12 +91,12 @@ public class bgStageScript : MonoBehaviour {
 		}
 		if(stageStatus == 0 || stageStatus == 1)
 		{
-			sunAnimtor();
+			sunAnimator();
 			sun.SetActive(true);
 		}
 		else
 		{
-			moonAnimtor();
+			moonAnimator();
 			sun.SetActive(false);
 		}
 		sinceTime += Time.deltaTime;

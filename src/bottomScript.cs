@@ -8,11 +8,11 @@ public class bottomScript : MonoBehaviour {
 			return;
 		if(coll.gameObject.CompareTag("Player"))
 		{
-			playerScript temp = coll.gameObject.GetComponent<playerScript>();
+			playerScript player = coll.gameObject.GetComponent<playerScript>();
 			GameMainScript.main.SavePref("currentLife",0);
-			temp.currentLife = GameMainScript.main.LoadPref("currentLife");
-			temp.bottomDie = true;
-			temp.dead();
+			player.currentLife = GameMainScript.main.LoadPref("currentLife");
+			player.bottomDie = true;
+			player.dead();
 		}
 	}
 }

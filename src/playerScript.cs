@@ -422,14 +422,14 @@ public class playerScript : MonoBehaviour {
 			return;
 		if (targetObj != null && other.gameObject == targetObj.gameObject && flying) {
 
-			Vector2 ztt = direction * tempDistance;
-			ztt = new Vector2 (ztt.x,0);
+			Vector2 horizontalVelocity = direction * tempDistance;
+			horizontalVelocity = new Vector2 (horizontalVelocity.x,0);
 			if((direction * tempDistance).y <6.5f){
-				rigidbody2D.velocity = new Vector2 (ztt.x, 6.5f) +(Vector2.right* GameManageScript.gameMain.camSpeed);
+				rigidbody2D.velocity = new Vector2 (horizontalVelocity.x, 6.5f) +(Vector2.right* GameManageScript.gameMain.camSpeed);
 			}else if((direction * tempDistance).y>= 6.5f && (direction * tempDistance).y<13f){
 				rigidbody2D.velocity = direction * tempDistance +(Vector2.right* GameManageScript.gameMain.camSpeed);
 			}else{
-				rigidbody2D.velocity = new Vector2 (ztt.x, 13f) +(Vector2.right* GameManageScript.gameMain.camSpeed);
+				rigidbody2D.velocity = new Vector2 (horizontalVelocity.x, 13f) +(Vector2.right* GameManageScript.gameMain.camSpeed);
 			}
 		
 			line.enabled = false; 
@@ -519,11 +519,11 @@ public class playerScript : MonoBehaviour {
 		}
 	}
     //保存效果数据
-	public void saveEffDate(){
+	public void saveEffData(){
 		if(unmatchedSwitch){
-			float memuchedTimer =GameMainScript.main.LoadPrefFloat("unmatchedTimer");
-			if(unmatchedTimer>memuchedTimer){
-				unmatchedTimer = memuchedTimer-1f;
+			float savedUnmatchedTimer =GameMainScript.main.LoadPrefFloat("unmatchedTimer");
+			if(unmatchedTimer>savedUnmatchedTimer){
+				unmatchedTimer = savedUnmatchedTimer-1f;
 				GameMainScript.main.SavePrefFloat("unmatchedTimer" , unmatchedTimer);
 			}else{
 				GameMainScript.main.SavePrefFloat("unmatchedTimer" , unmatchedTimer);
@@ -976,7 +976,7 @@ public class playerScript : MonoBehaviour {
 			                                      iTween.EaseType.easeInOutQuad,   
 			                                      "includechildren", false ));
 			//倒计时继续游戏
-			StartCoroutine(playCountine());
+			StartCoroutine(playContinue());
 			break;
 		}
 	}
@@ -994,7 +994,7 @@ public class playerScript : MonoBehaviour {
 		
 	}
 
-	IEnumerator playCountine(){
+	IEnumerator playContinue(){
 		//倒计时时间
 		yield return new WaitForSeconds(2);
 		GameMainScript.main.gameStatus = GameStatus.Playing;
