@@ -23,7 +23,7 @@ public class UIstoreScript : MonoBehaviour
 		int spurt = GameMainScript.main.LoadPref("Props_Spurt");
 		int shield = GameMainScript.main.LoadPref("Props_Shield");
 		int substitute = GameMainScript.main.LoadPref("Props_Substitute");
-		int deathSpurt = GameMainScript.main.LoadPref("Props_Substitute");
+		int deathSpurt = GameMainScript.main.LoadPref("Props_DieSpurt");
 
 		if(spurt <= 0)
 		{
@@ -34,7 +34,6 @@ public class UIstoreScript : MonoBehaviour
 			itemNumber[0].gameObject.SetActive(true);
 			itemNumber[0].text = spurt.ToString();
 		}
-		shield = GameMainScript.main.LoadPref("Props_Shield");
 		if(shield <= 0)
 		{
 			itemNumber[1].gameObject.SetActive(false);
@@ -44,7 +43,6 @@ public class UIstoreScript : MonoBehaviour
 			itemNumber[1].gameObject.SetActive(true);
 			itemNumber[1].text = shield.ToString();
 		}
-		substitute = GameMainScript.main.LoadPref("Props_Substitute");
 		if(substitute <= 0)
 		{
 			itemNumber[2].gameObject.SetActive(false);
@@ -54,7 +52,6 @@ public class UIstoreScript : MonoBehaviour
 			itemNumber[2].gameObject.SetActive(true);
 			itemNumber[2].text = substitute.ToString();
 		}
-		deathSpurt = GameMainScript.main.LoadPref("Props_DieSpurt");
 		if(deathSpurt <= 0)
 		{
 			itemNumber[3].gameObject.SetActive(false);
