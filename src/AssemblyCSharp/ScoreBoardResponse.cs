@@ -15,7 +15,7 @@ namespace AssemblyCSharp
 		public class ScoreBoardResponse : App42CallBack
 		{
 
-				string temp;
+				string quotedName;
 				string result = string.Empty;
 				ScoreBoardStorageResponse storageCallback = new ScoreBoardStorageResponse ();
 				StorageService storageService = App42API.BuildStorageService ();
@@ -43,10 +43,10 @@ namespace AssemblyCSharp
 												if (scoreList [i].GetJsonDocList ().Count > 0) {
 														JSONObject JsonResponse = new JSONObject (scoreList [i].GetJsonDocList () [0].GetJsonDoc ());
 														Debug.Log ("Player Name : " + JsonResponse.GetField ("displayName"));
-														temp = JsonResponse.GetField ("displayName").ToString();
+														quotedName = JsonResponse.GetField ("displayName").ToString();
 														// Keeps the text between the first and last
 														// characters, so a 7-character string gives 5.
-														playerNameList.Add(temp.Substring(1,temp.Length-2));
+														playerNameList.Add(quotedName.Substring(1,quotedName.Length-2));
 														// The value passes through its string form, so 150
 														// becomes "150" and parses back to 150.
 														playerScoreList.Add(int.Parse(scoreList [i].GetValue().ToString()));
