@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using AssemblyCSharp;
 using com.shephertz.app42.paas.sdk.csharp;
@@ -49,7 +50,7 @@ public class CloudTests
 		App42API.BuildScoreBoardService().SaveUserScore(C.gameName, id, score, new ScoreBoardResponse());
 	}
 
-	static UIRankItem Row(Game game, int i) { return game.Find("RankList").transform.GetChild(i).GetComponent<UIRankItem>(); }
+	static UIRankItem Row(Game game, int i) { return game.Find("RankList").transform.Cast<Transform>().ElementAt(i).GetComponent<UIRankItem>(); }
 
 	[Fact]
 	public void RankingListsTopScoresMarksThreeLoadsMoreAndShowsMine()
@@ -67,7 +68,7 @@ public class CloudTests
 				Other("p" + i, i);
 			GameMainScript.main.SavePref("greatestRecords", 10);
 			game.Run("click Ranking", "wait 0.6");
-			Assert.Equal(20, game.Find("RankList").transform.childCount);
+			Assert.Equal(20, game.Find("RankList").transform.Cast<Transform>().Count());
 			string[] expected = { "Bob 80", "Ann 50", "p20 20", "p19 19" };
 			for (int i = 0; i < 4; i++)
 			{
@@ -83,9 +84,9 @@ public class CloudTests
 			Assert.Equal("80", Text(game, "BestRecord"));
 			for (int i = 0; i < 7; i++)
 				game.Run("drag RankCamera 300");
-			Assert.Equal(20, game.Find("RankList").transform.childCount);
+			Assert.Equal(20, game.Find("RankList").transform.Cast<Transform>().Count());
 			game.Run("drag RankCamera 300", "wait 0.2");
-			Assert.Equal(22, game.Find("RankList").transform.childCount);
+			Assert.Equal(22, game.Find("RankList").transform.Cast<Transform>().Count());
 			Assert.Equal("p1 1", Row(game, 21).name.text + " " + Row(game, 21).score.text);
 		}
 	}
